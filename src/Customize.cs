@@ -69,15 +69,16 @@ public class Customize : MonoBehaviour
         // and Next then moves to 1.
         catapult = PlayerPrefs.GetInt("cat");
         texturePack = PlayerPrefs.GetInt("texture");
-        character = PlayerPrefs.GetInt("char");
+        character = PlayerPrefs.GetInt("userCharacter");
 
-        // The king carousel is not restored here. numCharacter keeps its static value, which is 0
-        // on first load, so the first NextCharacter shows king 1.
         numCatapult = catapult;
         CatapultImgChange();
 
         numTexture = texturePack;
         TextureBlockChange();
+
+        numCharacter = character;
+        CharacterChange();
     }
        
     public void BackMainMenu()
