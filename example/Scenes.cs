@@ -70,6 +70,7 @@ public static class Scenes
         var block = Add<T>(name);
         block.transform.position = position;
         block.rigid = block.gameObject.AddComponent<Rigidbody2D>();
+        block.rigid.freezeRotation = true;
         block.render = block.gameObject.AddComponent<SpriteRenderer>();
         block.myCollider = block.gameObject.AddComponent<Collider2D>();
         block.gameObject.tag = "block";
@@ -151,7 +152,8 @@ public static class Scenes
         return hud;
     }
 
-    static GameObject Pieces()
+    /// <summary>The prefab of a broken block's pieces.</summary>
+    public static GameObject Pieces()
     {
         var pieces = Add<BrokeBolc>("pieces").gameObject;
         Add<SpriteRenderer>("piece").transform.parent = pieces.transform;
