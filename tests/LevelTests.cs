@@ -34,6 +34,7 @@ public class LevelTests
     public void FireLaunchesAShotWithTheAimAndTheChargeThenWaitsForTheComputer()
     {
         var hud = Scenes.Play(2);
+        Scenes.Wait(4f);
         var animator = GameObject.Find("catapulta").GetComponent<Animator>();
         Aim(hud, 29);
         Charge(hud, 10);
@@ -41,7 +42,9 @@ public class LevelTests
 
         hud.Disparo();
         Assert.True(animator.GetBool("shoot"));
-        Scenes.Wait(0.3f);
+        Scenes.Wait(0.25f);
+        Assert.Empty(Object.FindObjectsOfType<BalaRed>());
+        Scenes.Wait(0.05f);
         Scenes.Frames(1);
         var shot = Shot();
         Assert.Equal(10f, shot.position.x);
@@ -54,7 +57,13 @@ public class LevelTests
 
         hud.Disparo();
         Assert.False(animator.GetBool("shoot"));
-        Scenes.Wait(16f);
+        Scenes.Wait(7.5f);
+        Assert.Single(Object.FindObjectsOfType<BalaRed>());
+        Scenes.Wait(1f);
+        Assert.Equal(-10f, Shot().position.x);
+        Scenes.Wait(6.5f);
+        Assert.False(hud.fireButton.gameObject.activeSelf);
+        Scenes.Wait(1f);
         Assert.True(hud.fireButton.gameObject.activeSelf);
 
         // Player 1 fires right.
