@@ -83,9 +83,9 @@ public class BloqueRed : Photon.PunBehaviour {
 				Destroy(coll.gameObject);
 				// Spawned through Photon so both players get the pieces. pieces.name must name a
 				// prefab PUN can load from Resources.
-				PhotonNetwork.Instantiate (pieces.name, transform.position, transform.rotation, 0);
+				GameObject piecesClone = PhotonNetwork.Instantiate (pieces.name, transform.position, transform.rotation, 0);
 				
-				pieces.transform.localScale = transform.localScale;
+				piecesClone.transform.localScale = transform.localScale;
 			}
 		}
 		}

@@ -240,12 +240,17 @@ public class LevelTests
         // In the multiplayer scene the bullet goes too, and the pieces come by name through PhotonNetwork.
         var bloque = Scenes.Add<BloqueRed>("BloqueRed");
         bloque.transform.position = new Vector3(-3f, 2f, 0f);
+        bloque.transform.localScale = new Vector3(2f, 1f, 1f);
         bloque.pieces = block.pieces;
         Engine.Step(Scenes.Frame);
         bloque.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(bullet));
         Assert.Null(GameObject.Find("BloqueRed"));
         Assert.Null(GameObject.Find("bullet"));
-        Assert.Equal(new Vector3(-3f, 2f, 0f), Object.FindObjectsOfType<BrokeBolc>().Last().transform.position);
+        var spawned = Object.FindObjectsOfType<BrokeBolc>().Last().transform;
+        Assert.Equal(new Vector3(-3f, 2f, 0f), spawned.position);
+        // The spawned pieces take the block's scale; the prefab keeps its own.
+        Assert.Equal(new Vector3(2f, 1f, 1f), spawned.localScale);
+        Assert.Equal(new Vector3(1f, 1f, 1f), block.pieces.transform.localScale);
     }
 
     [Fact]
