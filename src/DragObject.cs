@@ -133,6 +133,12 @@ public class DragObject : MonoBehaviour
 
     void OnTriggerStay2D(Collider2D other)
     {
+        // A block still overlapped sets the flag again after another one's exit cleared it.
+        if (other.tag == "block")
+        {
+            colissionBlock = true;
+            dropable = false;
+        }
         if (other.tag == "grill")
         {
             dropable = true;

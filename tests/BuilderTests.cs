@@ -75,9 +75,24 @@ public class BuilderTests
         block.gameObject.SendMessage("OnMouseUp");
         Assert.Equal(new Vector3(5f, 3f, 0f), block.transform.position);
 
+        // Over the grill, moved off one of two touching blocks while still on the other: not droppable.
+        var grill = GameObject.Find("Grill").GetComponent<Collider2D>();
+        var left = Scenes.Block<DragObject>("Left", new Vector3(-1f, 0f, 0f)).myCollider;
+        var right = Scenes.Block<DragObject>("Right", new Vector3(1f, 0f, 0f)).myCollider;
+        block.gameObject.SendMessage("OnMouseDown");
+        Engine.Step(Scenes.Frame);
+        block.gameObject.SendMessage("OnTriggerEnter2D", left);
+        block.gameObject.SendMessage("OnTriggerEnter2D", right);
+        block.gameObject.SendMessage("OnTriggerExit2D", left);
+        block.gameObject.SendMessage("OnTriggerStay2D", grill);
+        block.gameObject.SendMessage("OnTriggerStay2D", right);
+        block.gameObject.SendMessage("OnMouseUp");
+        Assert.Equal(new Vector3(5f, 3f, 0f), block.transform.position);
+        block.gameObject.SendMessage("OnTriggerExit2D", right);
+
         block.gameObject.SendMessage("OnMouseDown");
         Input.mousePosition = new Vector3();
-        block.gameObject.SendMessage("OnTriggerStay2D", GameObject.Find("Grill").GetComponent<Collider2D>());
+        block.gameObject.SendMessage("OnTriggerStay2D", grill);
         Engine.Step(Scenes.Frame);
         Assert.False(block.rigid.isKinematic);
         Assert.True(block.myCollider.isTrigger);
