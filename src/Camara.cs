@@ -18,6 +18,8 @@ public class Camara : MonoBehaviour {
     {
         // Follows the spawned projectile by its clone name, looked up again every frame.
         bala = GameObject.Find("proyectil(Clone)");
+        if (bala == null)
+            return;
         posX = bala.transform.localPosition.x;
         posY = bala.transform.localPosition.y;
 

@@ -224,6 +224,16 @@ public class LevelTests
         shot.position = new Vector3(30f, 1f, 0f);
         Scenes.Frames(1);
         Assert.Equal(new Vector3(12f, 2f, -10f), camera.position);
+
+        // With no shot in the scene the camera stays where it is, and nothing throws.
+        Object.Destroy(shot.gameObject);
+        var output = System.Console.Out;
+        var console = new System.IO.StringWriter();
+        System.Console.SetOut(console);
+        Scenes.Frames(1);
+        System.Console.SetOut(output);
+        Assert.Equal("", console.ToString());
+        Assert.Equal(new Vector3(12f, 2f, -10f), camera.position);
     }
 
     [Fact]
