@@ -126,9 +126,9 @@ public class Customize : MonoBehaviour
 
         ImageCat.color = new Color32(0, 0, 0, 255);
 
-        // Catapult 1 is always available. The others unlock only when the saved "level" equals
-        // exactly 8, 12, 16 or 20. At any other level the sprite shows darkened and the saved
-        // "cat" keeps its previous value.
+        // Catapult 1 is always available. The others unlock only once the saved "level" reaches
+        // 8, 12, 16 or 20. Below that level the sprite shows darkened and the saved "cat" keeps
+        // its previous value.
         switch (numCatapult)
         {
             case 1:
@@ -145,7 +145,7 @@ public class Customize : MonoBehaviour
             case 2:
                 ImageCat.sprite = cat2;
 
-                if (PlayerPrefs.GetInt("level") == 8)
+                if (PlayerPrefs.GetInt("level") >= 8)
                 {
                     ImageCat.color = new Color32(255, 255, 255, 255);
                     catapult = 2;
@@ -157,7 +157,7 @@ public class Customize : MonoBehaviour
             case 3:
                 ImageCat.sprite = cat3;
 
-                if (PlayerPrefs.GetInt("level") == 12)
+                if (PlayerPrefs.GetInt("level") >= 12)
                 {
                     ImageCat.color = new Color32(255, 255, 255, 255);
                     catapult = 3;
@@ -170,7 +170,7 @@ public class Customize : MonoBehaviour
                 ImageCat.sprite = cat4;
 
                 
-                if (PlayerPrefs.GetInt("level") == 16)
+                if (PlayerPrefs.GetInt("level") >= 16)
                 {
                     ImageCat.color = new Color32(255, 255, 255, 255);
                     catapult = 4;
@@ -184,7 +184,7 @@ public class Customize : MonoBehaviour
             case 5:
                 ImageCat.sprite = cat5;
 
-                if (PlayerPrefs.GetInt("level") == 20)
+                if (PlayerPrefs.GetInt("level") >= 20)
                 {
                     ImageCat.color = new Color32(255, 255, 255, 255);
                     catapult = 5;
@@ -231,8 +231,8 @@ public class Customize : MonoBehaviour
         TextureBlockSquare.color = new Color32(0, 0, 0, 255);
         TextureBlockRect.color = new Color32(0, 0, 0, 255);
 
-        // Same rule as for catapults: texture 1 is always available, and packs 2–5 only at level
-        // exactly 8, 12, 16 or 20. Both block shapes share the pack and the tint.
+        // Same rule as for catapults: texture 1 is always available, and packs 2–5 only from level
+        // 8, 12, 16 or 20. Both block shapes share the pack and the tint.
         switch (numTexture)
         {
             case 1:
@@ -252,7 +252,7 @@ public class Customize : MonoBehaviour
                 TextureBlockSquare.sprite = texture2_A;
                 TextureBlockRect.sprite = texture2_B;
 
-                if (PlayerPrefs.GetInt("level") == 8)
+                if (PlayerPrefs.GetInt("level") >= 8)
                 {
                     TextureBlockSquare.color = new Color32(255, 255, 255, 255);
                     TextureBlockRect.color = new Color32(255, 255, 255, 255);
@@ -266,7 +266,7 @@ public class Customize : MonoBehaviour
                 TextureBlockSquare.sprite = texture3_A;
                 TextureBlockRect.sprite = texture3_B;
 
-                if (PlayerPrefs.GetInt("level") == 12)
+                if (PlayerPrefs.GetInt("level") >= 12)
                 {
                     TextureBlockSquare.color = new Color32(255, 255, 255, 255);
                     TextureBlockRect.color = new Color32(255, 255, 255, 255);
@@ -282,7 +282,7 @@ public class Customize : MonoBehaviour
                 TextureBlockSquare.sprite = texture4_A;
                 TextureBlockRect.sprite = texture4_B;
 
-                if (PlayerPrefs.GetInt("level") == 16)
+                if (PlayerPrefs.GetInt("level") >= 16)
                 {
                     TextureBlockSquare.color = new Color32(255, 255, 255, 255);
                     TextureBlockRect.color = new Color32(255, 255, 255, 255);
@@ -298,7 +298,7 @@ public class Customize : MonoBehaviour
                 TextureBlockSquare.sprite = texture5_A;
                 TextureBlockRect.sprite = texture5_B;
 
-                if (PlayerPrefs.GetInt("level") == 20)
+                if (PlayerPrefs.GetInt("level") >= 20)
                 {
                     TextureBlockSquare.color = new Color32(255, 255, 255, 255);
                     TextureBlockRect.color = new Color32(255, 255, 255, 255);
@@ -343,8 +343,8 @@ public class Customize : MonoBehaviour
     {
         // Darken the image until the character is known to be unlocked
         King.color = new Color32(0, 0, 0, 255);
-        // Kings 1 and 2 are always available. Kings 3–6 need "level" to equal exactly 2, 4, 10 and
-        // 15 respectively.
+        // Kings 1 and 2 are always available. Kings 3–6 need "level" to reach 2, 4, 10 and 15
+        // respectively.
         switch (numCharacter)
         {
             case 1:
@@ -367,7 +367,7 @@ public class Customize : MonoBehaviour
 
             case 3:
                 King.sprite = king_3;
-                if (PlayerPrefs.GetInt("level") == 2)
+                if (PlayerPrefs.GetInt("level") >= 2)
                 {
                     King.color = new Color32(255, 255, 255, 255);
                     character = 3;
@@ -377,7 +377,7 @@ public class Customize : MonoBehaviour
 
             case 4:
                 King.sprite = king_4;
-                if (PlayerPrefs.GetInt("level") == 4)
+                if (PlayerPrefs.GetInt("level") >= 4)
                 {
                     King.color = new Color32(255, 255, 255, 255);
                     character = 4;
@@ -387,7 +387,7 @@ public class Customize : MonoBehaviour
 
             case 5:
                 King.sprite = king_5;
-                if (PlayerPrefs.GetInt("level") == 10)
+                if (PlayerPrefs.GetInt("level") >= 10)
                 {
                     King.color = new Color32(255, 255, 255, 255);
                     character = 5;
@@ -397,7 +397,7 @@ public class Customize : MonoBehaviour
 
             case 6:
                 King.sprite = king_6;
-                if (PlayerPrefs.GetInt("level") == 15)
+                if (PlayerPrefs.GetInt("level") >= 15)
                 {
                     King.color = new Color32(255, 255, 255, 255);
                     character = 6;

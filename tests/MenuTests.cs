@@ -29,7 +29,7 @@ public class MenuTests
         customize.NextCat();
         Assert.Same(customize.cat1, customize.ImageCat.sprite);
 
-        PlayerPrefs.SetInt("level", 12);
+        PlayerPrefs.SetInt("level", 13);
         customize.NextCat();
         customize.NextCat();
         Assert.Same(customize.cat3, customize.ImageCat.sprite);
@@ -57,6 +57,9 @@ public class MenuTests
         customize.BackTexture();
         Assert.Equal(Lit, customize.TextureBlockRect.color);
         Assert.Equal(5, PlayerPrefs.GetInt("texture"));
+        customize.BackTexture();
+        Assert.Equal(Lit, customize.TextureBlockSquare.color);
+        Assert.Equal(4, PlayerPrefs.GetInt("texture"));
     }
 
     [Fact]
@@ -74,9 +77,12 @@ public class MenuTests
 
         PlayerPrefs.SetInt("level", 4);
         customize.NextCharacter();
-        Assert.Equal(Black, customize.King.color);
+        Assert.Equal(Lit, customize.King.color);
         customize.NextCharacter();
         Assert.Equal(Lit, customize.King.color);
+        Assert.Equal(4, PlayerPrefs.GetInt("userCharacter"));
+        customize.NextCharacter();
+        Assert.Equal(Black, customize.King.color);
         Assert.Equal(4, PlayerPrefs.GetInt("userCharacter"));
     }
 
