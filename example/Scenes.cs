@@ -155,7 +155,7 @@ public static class Scenes
     /// <summary>The prefab of a broken block's pieces.</summary>
     public static GameObject Pieces()
     {
-        var pieces = Add<BrokeBolc>("pieces").gameObject;
+        var pieces = Add<BrokeBlock>("pieces").gameObject;
         Add<SpriteRenderer>("piece").transform.parent = pieces.transform;
         Add<SpriteRenderer>("piece").transform.parent = pieces.transform;
         Prefab(pieces);

@@ -256,7 +256,7 @@ public class LevelTests
         bloque.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(bullet));
         Assert.Null(GameObject.Find("BloqueRed"));
         Assert.Null(GameObject.Find("bullet"));
-        var spawned = Object.FindObjectsOfType<BrokeBolc>().Last().transform;
+        var spawned = Object.FindObjectsOfType<BrokeBlock>().Last().transform;
         Assert.Equal(new Vector3(-3f, 2f, 0f), spawned.position);
         // The spawned pieces take the block's scale; the prefab keeps its own.
         Assert.Equal(new Vector3(2f, 1f, 1f), spawned.localScale);

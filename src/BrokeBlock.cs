@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class BrokeBolc : MonoBehaviour {
+public class BrokeBlock : MonoBehaviour {
 
     [Range(0.0f, 1.0f)] private float decr = 1.0f;  
 
