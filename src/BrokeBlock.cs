@@ -5,7 +5,7 @@ public class BrokeBlock : MonoBehaviour {
 
     [Range(0.0f, 1.0f)] private float decr = 1.0f;  
 
-    void Satrt() {
+    void Start() {
        
 
     }
@@ -17,9 +17,9 @@ public class BrokeBlock : MonoBehaviour {
         StartCoroutine(Desapear());
 
         decr -= 0.01f;
-        foreach (Transform traz in transform)
+        foreach (Transform piece in transform)
         {
-            traz.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f, 1.0f, decr);
+            piece.GetComponent<SpriteRenderer>().color = new Color(1.0f, 1.0f, 1.0f, decr);
             
         }
 
